@@ -45,7 +45,7 @@ public static class Engine
         {
             foreach (Component c in o.components.ToArray())
             {
-                if (c is MonoBehaviour b && b.enabled && !o.destroyed)
+                if (c is MonoBehaviour b && b.enabled)
                 {
                     if (!b.started)
                     {
