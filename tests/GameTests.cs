@@ -126,7 +126,7 @@ public class GameTests
     }
 
     [Fact]
-    public void UziFiresTenTimesFasterThanAk()
+    public void UziFiresFarFasterThanAk()
     {
         Play(1, "a");
         Play(1, "2");
