@@ -61,7 +61,7 @@ public class Object
 public class GameObject : Object
 {
     public string tag = "Untagged";
-    public Transform transform;
+    public Transform transform { get; private set; }
     internal readonly List<Component> components = new List<Component>();
     internal bool destroyed;
 
