@@ -119,10 +119,14 @@ public static class Engine
             body.velocity += new Vector2(0, -9.81f * body.gravityScale * Time.deltaTime);
             o.transform.position += (Vector3)(body.velocity * Time.deltaTime);
             BoxCollider2D box = o.GetComponent<BoxCollider2D>();
+            if (!Solid(box) || body.velocity.y > 0)
+            {
+                continue;
+            }
             foreach (GameObject other in objects)
             {
                 BoxCollider2D ground = other.GetComponent<BoxCollider2D>();
-                if (Solid(box) && body.velocity.y <= 0 && Solid(ground) && other.GetComponent<Rigidbody2D>() == null && box.Overlaps(ground))
+                if (Solid(ground) && other.GetComponent<Rigidbody2D>() == null && box.Overlaps(ground))
                 {
                     Vector3 at = o.transform.position;
                     o.transform.position = new Vector3(at.x, ground.transform.position.y + (ground.size.y + box.size.y) / 2, at.z);
