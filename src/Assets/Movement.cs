@@ -33,14 +33,14 @@ public class Movement : MonoBehaviour
     {
 
         chara.transform.rotation = Quaternion.Euler(0, transform.eulerAngles.y, 0);
-        string dog = chara.GetComponent<WeaponChange>().lastwpn;
+        string weapon = chara.GetComponent<WeaponChange>().lastwpn;
         if (Input.GetKey("d"))
         {
             chara.transform.position += new Vector3(0.1f, 0, 0);
             Quaternion x = chara.transform.rotation;
             x.y = 0;
             chara.transform.rotation = x;
-            if (chara.GetComponent<WeaponChange>().holdingwpn == true && dog == "UZI")
+            if (chara.GetComponent<WeaponChange>().holdingwpn == true && weapon == "UZI")
             {
                 
             }
@@ -51,7 +51,7 @@ public class Movement : MonoBehaviour
             Quaternion x = chara.transform.rotation;
             x.y = 180;
             chara.transform.rotation = x;
-            if (chara.GetComponent<WeaponChange>().holdingwpn == true && dog == "UZI")
+            if (chara.GetComponent<WeaponChange>().holdingwpn == true && weapon == "UZI")
             {
                 Transform Fire = chara.transform.Find("UZI");
             }

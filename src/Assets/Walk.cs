@@ -27,14 +27,14 @@ public class Walk : MonoBehaviour
     void Update()
     {
         chara.transform.rotation = Quaternion.Euler(0, transform.eulerAngles.y, 0);
-        var dog = gameObject.transform.parent.transform.GetComponent<WeaponChange>().lastwpn;
+        var weapon = gameObject.transform.parent.transform.GetComponent<WeaponChange>().lastwpn;
         if (Input.GetKey("d"))
         {
             chara.transform.position += new Vector3(0.1f, 0, 0);
             Quaternion x = chara.transform.rotation;
             x.y = 0;
             chara.transform.rotation = x;
-            if (gameObject.transform.parent.transform.GetComponent<WeaponChange>().holdingwpn == true && dog == "UZI")
+            if (gameObject.transform.parent.transform.GetComponent<WeaponChange>().holdingwpn == true && weapon == "UZI")
             {
                 
             }
@@ -45,7 +45,7 @@ public class Walk : MonoBehaviour
             Quaternion x = chara.transform.rotation;
             x.y = 180;
             chara.transform.rotation = x;
-            if (gameObject.transform.parent.transform.GetComponent<WeaponChange>().holdingwpn == true && dog == "UZI")
+            if (gameObject.transform.parent.transform.GetComponent<WeaponChange>().holdingwpn == true && weapon == "UZI")
             {
                 Transform Fire = chara.transform.Find("UZI");
             }
