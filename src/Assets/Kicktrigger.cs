@@ -9,12 +9,11 @@ public class Kicktrigger : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D collision)
     {
-        float x = gameObject.transform.parent.GetComponent<Movement>().oneattime;
-        Transform ya = gameObject.transform.parent;
+        Transform player = gameObject.transform.parent;
         if (collision.tag == "Enemy" && gameObject.transform.parent.GetComponent<Movement>().kick1 == true && Time.time > gameObject.transform.parent.GetComponent<Movement>().oneattime )
         {
             collision.GetComponent<AI>().hp -= 20;
-            ya.GetComponent<Movement>().oneattime = Time.time + 0.5f;
+            player.GetComponent<Movement>().oneattime = Time.time + 0.5f;
         }
 
 
