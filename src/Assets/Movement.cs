@@ -53,7 +53,6 @@ public class Movement : MonoBehaviour
             chara.transform.rotation = x;
             if (chara.GetComponent<WeaponChange>().holdingwpn == true && weapon == "UZI")
             {
-                Transform Fire = chara.transform.Find("UZI");
             }
         }
         if (Input.GetKey("w"))

@@ -47,7 +47,6 @@ public class Walk : MonoBehaviour
             chara.transform.rotation = x;
             if (gameObject.transform.parent.transform.GetComponent<WeaponChange>().holdingwpn == true && weapon == "UZI")
             {
-                Transform Fire = chara.transform.Find("UZI");
             }
         }
         if (Input.GetKey("w") )
