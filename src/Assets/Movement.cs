@@ -37,9 +37,9 @@ public class Movement : MonoBehaviour
         if (Input.GetKey("d"))
         {
             chara.transform.position += new Vector3(0.1f, 0, 0);
-            Quaternion x = chara.transform.rotation;
-            x.y = 0;
-            chara.transform.rotation = x;
+            Quaternion rotation = chara.transform.rotation;
+            rotation.y = 0;
+            chara.transform.rotation = rotation;
             if (chara.GetComponent<WeaponChange>().holdingwpn == true && weapon == "UZI")
             {
                 
@@ -48,9 +48,9 @@ public class Movement : MonoBehaviour
         if (Input.GetKey("a"))
         {
             chara.transform.position += new Vector3(-0.1f, 0, 0);
-            Quaternion x = chara.transform.rotation;
-            x.y = 180;
-            chara.transform.rotation = x;
+            Quaternion rotation = chara.transform.rotation;
+            rotation.y = 180;
+            chara.transform.rotation = rotation;
             if (chara.GetComponent<WeaponChange>().holdingwpn == true && weapon == "UZI")
             {
             }

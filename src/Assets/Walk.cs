@@ -31,9 +31,9 @@ public class Walk : MonoBehaviour
         if (Input.GetKey("d"))
         {
             chara.transform.position += new Vector3(0.1f, 0, 0);
-            Quaternion x = chara.transform.rotation;
-            x.y = 0;
-            chara.transform.rotation = x;
+            Quaternion rotation = chara.transform.rotation;
+            rotation.y = 0;
+            chara.transform.rotation = rotation;
             if (gameObject.transform.parent.transform.GetComponent<WeaponChange>().holdingwpn == true && weapon == "UZI")
             {
                 
@@ -42,9 +42,9 @@ public class Walk : MonoBehaviour
         if (Input.GetKey("a"))
         {
             chara.transform.position += new Vector3(-0.1f, 0, 0);
-            Quaternion x = chara.transform.rotation;
-            x.y = 180;
-            chara.transform.rotation = x;
+            Quaternion rotation = chara.transform.rotation;
+            rotation.y = 180;
+            chara.transform.rotation = rotation;
             if (gameObject.transform.parent.transform.GetComponent<WeaponChange>().holdingwpn == true && weapon == "UZI")
             {
             }
