@@ -11,10 +11,10 @@ public class ShowEnemyHP : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        var theParent = gameObject.transform.parent.gameObject.transform.parent.gameObject;
+        var enemy = gameObject.transform.parent.gameObject.transform.parent.gameObject;
 
-        float currenthp = theParent.GetComponent<AI>().hp;
-        float maxhp = theParent.GetComponent<AI>().maxhp;
+        float currenthp = enemy.GetComponent<AI>().hp;
+        float maxhp = enemy.GetComponent<AI>().maxhp;
 
         if ((currenthp / maxhp) <= 0)
         {
